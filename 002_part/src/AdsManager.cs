@@ -20,7 +20,7 @@ public class AdsManager : MonoBehaviour
     {
         Instance = this;
         // Initialisation callback shows the splash ad, which then loads scene 1.
-        DorriLix.Init(OnDorriLixInitialized);
+        DorriLixSDK.Init(OnDorriLixInitialized);
         DontDestroyOnLoad(gameObject);
     }
 
@@ -39,9 +39,9 @@ public class AdsManager : MonoBehaviour
     }
     public void UI_ShowRewardedVideo()
     {
-        if (DorriLix.IsRewardedVdieoAdAvailable())
+        if (DorriLixSDK.IsRewardedVdieoAdAvailable())
         {
-            DorriLix.ShowRewardedVideoAd(OnRewardedVideoComplete);
+            DorriLixSDK.ShowRewardedVideoAd(OnRewardedVideoComplete);
         }
         else
         {
@@ -55,9 +55,9 @@ public class AdsManager : MonoBehaviour
     }
     public void UI_ShowIntersitial()
     {
-        if (DorriLix.IsInterstitialAdAvailable())
+        if (DorriLixSDK.IsInterstitialAdAvailable())
         {
-            DorriLix.ShowInterstitialAd();
+            DorriLixSDK.ShowInterstitialAd();
         }
         else
         {
@@ -66,9 +66,9 @@ public class AdsManager : MonoBehaviour
     }
     public void UI_ShowFullscreenVideo()
     {
-        if (DorriLix.IsFullscreenVideoAdAvailable())
+        if (DorriLixSDK.IsFullscreenVideoAdAvailable())
         {
-            DorriLix.ShowFullscreenVideoAd();
+            DorriLixSDK.ShowFullscreenVideoAd();
         }
         else
         {
@@ -77,9 +77,9 @@ public class AdsManager : MonoBehaviour
     }
     public void UI_ShowBanner()
     {
-        if (DorriLix.IsBannerAdAvailable())
+        if (DorriLixSDK.IsBannerAdAvailable())
         {
-            DorriLix.ShowBannerAd(true);
+            DorriLixSDK.ShowBannerAd(true);
         }
         else
         {
@@ -90,9 +90,9 @@ public class AdsManager : MonoBehaviour
     {
         // Hiding is also gated on availability, so a shown banner may stay visible if the check
         // fails.
-        if (DorriLix.IsBannerAdAvailable())
+        if (DorriLixSDK.IsBannerAdAvailable())
         {
-            DorriLix.HideBannerAd();
+            DorriLixSDK.HideBannerAd();
         }
         else
         {
@@ -104,9 +104,9 @@ public class AdsManager : MonoBehaviour
     /// </summary>
     public void UI_ShowSplash()
     {
-        if (DorriLix.IsSplashAdAvailable())
+        if (DorriLixSDK.IsSplashAdAvailable())
         {
-            DorriLix.ShowSplashAd();
+            DorriLixSDK.ShowSplashAd();
             StartCoroutine(OnOpenScene(0.7f));
         }
         else
@@ -117,9 +117,9 @@ public class AdsManager : MonoBehaviour
     }
    public   void GameSendTestEvent(string evt_str, string info_str)
     {
-        if (DorriLix.IsAnalyticsEnabled())
+        if (DorriLixSDK.IsAnalyticsEnabled())
         {
-            DorriLix.TrackCustomEvent(evt_str, info_str);
+            DorriLixSDK.TrackCustomEvent(evt_str, info_str);
         }
         else
         {
@@ -128,9 +128,9 @@ public class AdsManager : MonoBehaviour
     }
     public void UI_SendTestEvent()
     {
-        if (DorriLix.IsAnalyticsEnabled())
+        if (DorriLixSDK.IsAnalyticsEnabled())
         {
-            DorriLix.TrackCustomEvent("test_event");
+            DorriLixSDK.TrackCustomEvent("test_event");
         }
         else
         {
@@ -173,7 +173,7 @@ public class AdsManager : MonoBehaviour
     private void OnDorriLixInitialized()
     {
         // With ads disabled the splash never runs, so scene 1 is not loaded from here.
-        if (!DorriLix.IsAdsServiceEnabled())
+        if (!DorriLixSDK.IsAdsServiceEnabled())
         {
             Debug.LogWarning("广告服务未开启");
             return;
@@ -183,15 +183,15 @@ public class AdsManager : MonoBehaviour
     }
     public void OnGameStarted(string level)
     {
-        DorriLix.OnGameStarted(level);
+        DorriLixSDK.OnGameStarted(level);
     }
     public void OnGameFinished(string level)
     {
-        DorriLix.OnGameFinished(level);
+        DorriLixSDK.OnGameFinished(level);
     }
     public void OnGameFailed(string level)
     {
         // Failures are reported with an empty reason.
-        DorriLix.OnGameFailed(level, string.Empty);
+        DorriLixSDK.OnGameFailed(level, string.Empty);
     }
 }
