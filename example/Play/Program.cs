@@ -1,0 +1,119 @@
+// The start: plays one session of the game as the Unity player, the physics engine and the player would,
+// printing the log and the texts of each window as it is shown.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using FairyGUI;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+static class Program
+{
+    static readonly HashSet<Window> s_shown = new HashSet<Window>();
+    static string s_scene;
+
+    static void Say(string what) => Console.WriteLine("\n> " + what);
+
+    /// <summary>Runs frames, printing each scene loaded and each window that came up with its texts.</summary>
+    static void Frames(int count)
+    {
+        for (int i = 0; i < count; i++)
+        {
+            Host.Frames();
+            if (s_scene != SceneManager.GetActiveScene().name)
+                Console.WriteLine("[scene] " + (s_scene = SceneManager.GetActiveScene().name));
+            Window[] showing = Enumerable.Range(0, GRoot.inst.numChildren).Select(GRoot.inst.GetChildAt).OfType<Window>().ToArray();
+            foreach (Window w in showing.Where(w => !s_shown.Contains(w)))
+            {
+                GComponent pane = w.contentPane;
+                Console.WriteLine("[window] " + pane.name + ": " + string.Join(", ", Enumerable.Range(0, pane.numChildren)
+                    .Select(pane.GetChildAt).OfType<GTextField>().Select(t => t.name + "=" + t.text)));
+            }
+            s_shown.Clear();
+            s_shown.UnionWith(showing);
+        }
+    }
+
+    static void Click(Window window, string button) => window.contentPane.GetChild(button).asButton.onClick.Call();
+
+    static void Kills() => Console.WriteLine("enemies left " + GameMainUI.GetInstance().enemy_total_number + ", kills " + GameMainUI.GetInstance().fire_enemy_number);
+
+    static void Battle(bool revive)
+    {
+        Frames(3);
+        GameObject player = GameObject.FindGameObjectWithTag("Player");
+        GameObject edge = GameObject.FindGameObjectWithTag("edge");
+        GameObject[] enemies = GameObject.FindGameObjectsWithTag("enemy");
+        Frames(120);
+        Say("an enemy hits the player and is pushed out of the arena");
+        Host.Collide(enemies[0], player, (enemies[0].transform.position + player.transform.position) / 2);
+        Frames(5);
+        Host.Trigger(enemies[0], edge);
+        Frames(20);
+        Kills();
+        Say("the player falls on the plane");
+        Host.Collide(player, GameObject.FindGameObjectWithTag("plane"), player.transform.position);
+        Frames(2);
+        if (!revive)
+        {
+            Say("FailedUI: exit");
+            Click(GameMainUI.gcom_failedui, "btn_exit");
+            Frames(3);
+            return;
+        }
+        Say("FailedUI: revive through a rewarded video");
+        Click(GameMainUI.gcom_failedui, "btn_ads");
+        Frames(3);
+        Console.WriteLine("player back at " + player.transform.position + ", battle on: " + InputManager.GetInstance().isBattle);
+        foreach (GameObject enemy in enemies.Skip(1))
+        {
+            Say("the player hits " + enemy.name + " out of the arena");
+            Host.Collide(enemy, player, (enemy.transform.position + player.transform.position) / 2);
+            Frames(5);
+            Host.Trigger(enemy, edge);
+            Frames(20);
+            Kills();
+        }
+        Say("SuccessUI: exit");
+        Click(GameMainUI.gcom_successui, "btn_exit");
+        Frames(3);
+    }
+
+    static void Main()
+    {
+        Scenes.Register();
+        Host.gyroAttitude = Quaternion.Euler(20, 30, 0);
+        Say("boot: scene 0");
+        SceneManager.LoadScene(0);
+        Frames(60);
+        Console.WriteLine("camera forward " + Camera.main.transform.forward + ", arrow shown: " + Host.Find<GameManageer>().Arrow.activeSelf
+            + ", camera feed " + Host.Find<RectTransform>().sizeDelta.x + "x" + Host.Find<RectTransform>().sizeDelta.y);
+
+        Say("banner, interstitial and a test event");
+        AdsManager.Instance.UI_ShowBanner();
+        Frames(2);
+        AdsManager.Instance.UI_HideBanner();
+        AdsManager.Instance.UI_ShowIntersitial();
+        Frames(2);
+        AdsManager.Instance.UI_SendTestEvent();
+
+        TouchManager touch = Host.Find<TouchManager>();
+        Say("next top, fire, change");
+        touch.OnADdBall();
+        touch.OnFire();
+        Frames(30);
+        touch.OnChange();
+        Frames(2);
+        Console.WriteLine("holding tuoluo" + (touch.tuoluo_index - 1) + ", battle button shown: " + touch.battle.activeSelf);
+
+        Say("enter the battle");
+        touch.OnEnterBattle();
+        Battle(true);
+        Console.WriteLine("scene: " + SceneManager.GetActiveScene().name);
+
+        Say("second battle");
+        Host.Find<TouchManager>().OnEnterBattle();
+        Battle(false);
+        Console.WriteLine("scene: " + SceneManager.GetActiveScene().name + ", trophies " + MoneyDataChange.OnGetTotalReward());
+    }
+}
