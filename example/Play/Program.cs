@@ -86,8 +86,8 @@ static class Program
         Say("boot: scene 0");
         SceneManager.LoadScene(0);
         Frames(60);
-        Console.WriteLine("camera forward " + Camera.main.transform.forward + ", arrow shown: " + Host.Find<GameManageer>().Arrow.activeSelf
-            + ", camera feed " + Host.Find<RectTransform>().sizeDelta.x + "x" + Host.Find<RectTransform>().sizeDelta.y);
+        Console.WriteLine("camera forward " + Camera.main.transform.forward + ", arrow shown: " + Host.FindAll<GameManageer>()[0].Arrow.activeSelf
+            + ", camera feed " + Host.FindAll<RectTransform>()[0].sizeDelta.x + "x" + Host.FindAll<RectTransform>()[0].sizeDelta.y);
 
         Say("banner, interstitial and a test event");
         AdsManager.Instance.UI_ShowBanner();
@@ -97,7 +97,7 @@ static class Program
         Frames(2);
         AdsManager.Instance.UI_SendTestEvent();
 
-        TouchManager touch = Host.Find<TouchManager>();
+        TouchManager touch = Host.FindAll<TouchManager>()[0];
         Say("next top, fire, change");
         touch.OnADdBall();
         touch.OnFire();
@@ -112,7 +112,7 @@ static class Program
         Console.WriteLine("scene: " + SceneManager.GetActiveScene().name);
 
         Say("second battle");
-        Host.Find<TouchManager>().OnEnterBattle();
+        Host.FindAll<TouchManager>()[0].OnEnterBattle();
         Battle(false);
         Console.WriteLine("scene: " + SceneManager.GetActiveScene().name + ", trophies " + MoneyDataChange.OnGetTotalReward());
     }

@@ -30,12 +30,12 @@ namespace DorriLix.Internal.Ads
         }
 
         /// <summary>
-        /// Skipped, with onComplete at once, on the very first launch when the settings ask for it.
+        /// Skipped, finishing at once, on the very first launch when the settings ask for it.
         /// </summary>
         public void Show()
         {
             if (m_skip)
-                onComplete?.Invoke();
+                OnFinished();
             else
                 m_nativeAds.ShowAd("Splash", m_adId);
         }
