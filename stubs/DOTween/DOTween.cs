@@ -33,7 +33,7 @@ namespace DG.Tweening
             else
                 elapsed += dt;
             started = true;
-            if (elapsed < duration)
+            if (elapsed < duration - 1e-5f)
                 return false;
             onComplete?.Invoke();
             return true;
