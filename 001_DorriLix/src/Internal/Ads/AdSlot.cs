@@ -1,3 +1,5 @@
+using System;
+
 namespace DorriLix.Internal.Ads
 {
     /// <summary>
@@ -62,6 +64,33 @@ namespace DorriLix.Internal.Ads
         {
             if (FancyAds.autoLoad)
                 Load();
+        }
+    }
+
+    /// <summary>
+    /// A slot whose ad covers the screen: OnCompleted runs once when it closes or fails.
+    /// </summary>
+    internal abstract class FullscreenAdSlot : AdSlot
+    {
+        public Action OnCompleted;
+
+        protected FullscreenAdSlot(INativeAds nativeAds, string adId, string adType) : base(nativeAds, adId, adType)
+        {
+        }
+
+        protected void Complete()
+        {
+            Action onCompleted = OnCompleted;
+            OnCompleted = null;
+            onCompleted?.Invoke();
+        }
+
+        protected void OnClosed(string adId)
+        {
+            if (adId != m_adId)
+                return;
+            Complete();
+            LoadAfterClose();
         }
     }
 }

@@ -1,14 +1,10 @@
-using System;
-
 namespace DorriLix.Internal.Ads
 {
     /// <summary>
     /// Completes on close or when it fails to play.
     /// </summary>
-    internal class FullscreenVideoAd : AdSlot
+    internal class FullscreenVideoAd : FullscreenAdSlot
     {
-        public Action OnCompleted;
-
         public FullscreenVideoAd(INativeAds nativeAds, string adId) : base(nativeAds, adId, "FullscreenVideo")
         {
             AdsEvents.OnFullscreenVideoLoadedEvent += OnLoaded;
@@ -19,21 +15,8 @@ namespace DorriLix.Internal.Ads
                 if (adId2 == m_adId)
                     Complete();
             };
-            AdsEvents.OnFullscreenVideoClosedEvent += adId2 =>
-            {
-                if (adId2 != m_adId)
-                    return;
-                Complete();
-                LoadAfterClose();
-            };
+            AdsEvents.OnFullscreenVideoClosedEvent += OnClosed;
             Load();
-        }
-
-        private void Complete()
-        {
-            Action onCompleted = OnCompleted;
-            OnCompleted = null;
-            onCompleted?.Invoke();
         }
     }
 }

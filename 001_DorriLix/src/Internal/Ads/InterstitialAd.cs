@@ -1,14 +1,10 @@
-using System;
-
 namespace DorriLix.Internal.Ads
 {
     /// <summary>
     /// Completes on close or failure.
     /// </summary>
-    internal class InterstitialAd : AdSlot
+    internal class InterstitialAd : FullscreenAdSlot
     {
-        public Action OnCompleted;
-
         public InterstitialAd(INativeAds nativeAds, string adId) : base(nativeAds, adId, "Interstitial")
         {
             AdsEvents.OnInterstitialLoadedEvent += OnLoaded;
@@ -20,21 +16,8 @@ namespace DorriLix.Internal.Ads
                 OnUnloaded(adId2);
                 Complete();
             };
-            AdsEvents.OnInterstitialClosedEvent += adId2 =>
-            {
-                if (adId2 != m_adId)
-                    return;
-                Complete();
-                LoadAfterClose();
-            };
+            AdsEvents.OnInterstitialClosedEvent += OnClosed;
             Load();
-        }
-
-        private void Complete()
-        {
-            Action onCompleted = OnCompleted;
-            OnCompleted = null;
-            onCompleted?.Invoke();
         }
     }
 }
