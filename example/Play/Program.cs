@@ -102,6 +102,8 @@ static class Program
         touch.OnADdBall();
         touch.OnFire();
         Frames(30);
+        Rigidbody fired = Host.FindAll<Rigidbody>().Last();
+        Console.WriteLine("the fired top flies at " + fired.velocity + ", now at " + fired.transform.position);
         touch.OnChange();
         Frames(2);
         Console.WriteLine("holding tuoluo" + (touch.tuoluo_index - 1) + ", battle button shown: " + touch.battle.activeSelf);
@@ -109,11 +111,10 @@ static class Program
         Say("enter the battle");
         touch.OnEnterBattle();
         Battle(true);
-        Console.WriteLine("scene: " + SceneManager.GetActiveScene().name);
 
         Say("second battle");
         Host.FindAll<TouchManager>()[0].OnEnterBattle();
         Battle(false);
-        Console.WriteLine("scene: " + SceneManager.GetActiveScene().name + ", trophies " + MoneyDataChange.OnGetTotalReward());
+        Console.WriteLine("trophies saved: " + MoneyDataChange.OnGetTotalReward());
     }
 }
