@@ -130,7 +130,7 @@ public class GameTests : World
         Assert.Equal(("2", "2"), (Text(GameMainUI.gcom_successui, "txt_jisha"), Text(GameMainUI.gcom_successui, "txt_jiangbei")));
         Assert.False(InputManager.GetInstance().isBattle);
         Assert.Contains("[AdsPlugin] level finished: 1", Host.log);
-        Click(GameMainUI.gcom_successui, "btn_exit");
+        Scenes.Click(GameMainUI.gcom_successui, "btn_exit");
         Host.Frames(1);
         Assert.Equal("ARCamera", Scene);
     }
@@ -157,15 +157,15 @@ public class GameTests : World
         Vector3 start = player.transform.position, offset = Camera.main.transform.position - start;
         player.transform.position = new Vector3(3, -2, 0);
         Fall();
-        Click(GameMainUI.gcom_failedui, "btn_ads");
-        Click(GameMainUI.gcom_failedui, "btn_ads");
-        Assert.Contains(Shown(), w => w.contentPane.name == "TipsUI" && Text(w, "txt_tips") == "广告未加载");
+        Scenes.Click(GameMainUI.gcom_failedui, "btn_ads");
+        Scenes.Click(GameMainUI.gcom_failedui, "btn_ads");
+        Assert.Contains(Scenes.Shown(), w => w.contentPane.name == "TipsUI" && Text(w, "txt_tips") == "广告未加载");
         Host.Frames(2);
         Assert.True(Near(start, player.transform.position) && Near(offset, Camera.main.transform.position - start));
         Assert.True(GameMainUI.gcom_battleui.isShowing && InputManager.GetInstance().isBattle);
         Assert.False(GameMainUI.gcom_failedui.isShowing);
         Host.Frames(60);
-        Assert.DoesNotContain(Shown(), w => w.contentPane.name == "TipsUI");
+        Assert.DoesNotContain(Scenes.Shown(), w => w.contentPane.name == "TipsUI");
     }
 
     [Fact]
@@ -173,7 +173,7 @@ public class GameTests : World
     {
         EnterBattle();
         Fall();
-        Click(GameMainUI.gcom_failedui, "btn_exit");
+        Scenes.Click(GameMainUI.gcom_failedui, "btn_exit");
         Host.Frames(1);
         Assert.Contains("[AdsPlugin] fullscreen video shown: fullscreen_video", Host.log);
         Assert.Contains("[AdsPlugin] level failed: 1, ", Host.log);

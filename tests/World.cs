@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Reflection;
 using DorriLix;
 using DorriLix.Internal;
@@ -54,9 +53,5 @@ public abstract class World
 
     protected static void Fall() => Host.Collide(Tagged("Player"), Tagged("plane"), Tagged("Player").transform.position);
 
-    protected static void Click(Window window, string button) => window.contentPane.GetChild(button).asButton.onClick.Call();
-
     protected static string Text(Window window, string field) => window.contentPane.GetChild(field).asTextField.text;
-
-    protected static Window[] Shown() => Enumerable.Range(0, GRoot.inst.numChildren).Select(GRoot.inst.GetChildAt).OfType<Window>().ToArray();
 }

@@ -22,7 +22,7 @@ static class Program
             Host.Frames();
             if (s_scene != SceneManager.GetActiveScene().name)
                 Console.WriteLine("[scene] " + (s_scene = SceneManager.GetActiveScene().name));
-            Window[] showing = Enumerable.Range(0, GRoot.inst.numChildren).Select(GRoot.inst.GetChildAt).OfType<Window>().ToArray();
+            Window[] showing = Scenes.Shown();
             foreach (Window w in showing.Where(w => !s_shown.Contains(w)))
             {
                 GComponent pane = w.contentPane;
@@ -34,9 +34,15 @@ static class Program
         }
     }
 
-    static void Click(Window window, string button) => window.contentPane.GetChild(button).asButton.onClick.Call();
-
-    static void Kills() => Console.WriteLine("enemies left " + GameMainUI.GetInstance().enemy_total_number + ", kills " + GameMainUI.GetInstance().fire_enemy_number);
+    /// <summary>The enemy and the player collide, and the enemy is pushed out over the arena's edge.</summary>
+    static void PushOut(GameObject enemy, GameObject player, GameObject edge)
+    {
+        Host.Collide(enemy, player, (enemy.transform.position + player.transform.position) / 2);
+        Frames(5);
+        Host.Trigger(enemy, edge);
+        Frames(20);
+        Console.WriteLine("enemies left " + GameMainUI.GetInstance().enemy_total_number + ", kills " + GameMainUI.GetInstance().fire_enemy_number);
+    }
 
     static void Battle(bool revive)
     {
@@ -46,36 +52,28 @@ static class Program
         GameObject[] enemies = GameObject.FindGameObjectsWithTag("enemy");
         Frames(120);
         Say("an enemy hits the player and is pushed out of the arena");
-        Host.Collide(enemies[0], player, (enemies[0].transform.position + player.transform.position) / 2);
-        Frames(5);
-        Host.Trigger(enemies[0], edge);
-        Frames(20);
-        Kills();
+        PushOut(enemies[0], player, edge);
         Say("the player falls on the plane");
         Host.Collide(player, GameObject.FindGameObjectWithTag("plane"), player.transform.position);
         Frames(2);
         if (!revive)
         {
             Say("FailedUI: exit");
-            Click(GameMainUI.gcom_failedui, "btn_exit");
+            Scenes.Click(GameMainUI.gcom_failedui, "btn_exit");
             Frames(3);
             return;
         }
         Say("FailedUI: revive through a rewarded video");
-        Click(GameMainUI.gcom_failedui, "btn_ads");
+        Scenes.Click(GameMainUI.gcom_failedui, "btn_ads");
         Frames(3);
         Console.WriteLine("player back at " + player.transform.position + ", battle on: " + InputManager.GetInstance().isBattle);
         foreach (GameObject enemy in enemies.Skip(1))
         {
             Say("the player hits " + enemy.name + " out of the arena");
-            Host.Collide(enemy, player, (enemy.transform.position + player.transform.position) / 2);
-            Frames(5);
-            Host.Trigger(enemy, edge);
-            Frames(20);
-            Kills();
+            PushOut(enemy, player, edge);
         }
         Say("SuccessUI: exit");
-        Click(GameMainUI.gcom_successui, "btn_exit");
+        Scenes.Click(GameMainUI.gcom_successui, "btn_exit");
         Frames(3);
     }
 

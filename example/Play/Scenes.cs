@@ -1,7 +1,9 @@
 // The host's part: the scenes as the Unity project holds them (the scene files are not written), with the
 // inspector values the scripts expect, and the device this runs as.
 using System.Collections.Generic;
+using System.Linq;
 using AdNetwork;
+using FairyGUI;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -79,4 +81,10 @@ public static class Scenes
         new GameObject("Plane") { tag = "plane" }.AddComponent<Collider>();
         new GameObject("Edge") { tag = "edge" }.AddComponent<Collider>();
     }
+
+    /// <summary>The player clicks a window's button.</summary>
+    public static void Click(Window window, string button) => window.contentPane.GetChild(button).asButton.onClick.Call();
+
+    /// <summary>The windows on screen now.</summary>
+    public static Window[] Shown() => Enumerable.Range(0, GRoot.inst.numChildren).Select(GRoot.inst.GetChildAt).OfType<Window>().ToArray();
 }
