@@ -1,3 +1,4 @@
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -29,6 +30,23 @@ public class GameTests : World
         Host.cameraAuthorized = true;
         Host.Frames(10);
         Assert.Equal("ARCamera", Scene);
+        Assert.Equal(1, Host.camerasPlaying);
+    }
+
+    [Fact]
+    public void BootGoesOnWhenTheServerTurnsAdsOff()
+    {
+        string file = Path.Combine(System.AppContext.BaseDirectory, "config.json"), config = File.ReadAllText(file);
+        File.WriteAllText(file, config.Replace("\"ads_enabled\": 1", "\"ads_enabled\": 0"));
+        try
+        {
+            Boot();
+        }
+        finally
+        {
+            File.WriteAllText(file, config);
+        }
+        Assert.Equal("ARCamera", Scene);
     }
 
     [Fact]
@@ -38,6 +56,9 @@ public class GameTests : World
         RectTransform rect = Host.FindAll<RectTransform>()[0];
         Assert.Equal((1920f, 1080f), (rect.sizeDelta.x, rect.sizeDelta.y));
         Assert.True(Near(rect.gameObject.transform.localRotation * new Vector3(1, 0, 0), new Vector3(0, -1, 0)));
+        UnityEngine.SceneManagement.SceneManager.LoadScene("Battle");
+        Host.Frames(1);
+        Assert.Equal(0, Host.camerasPlaying);
     }
 
     [Fact]
@@ -118,7 +139,6 @@ public class GameTests : World
         Assert.True(Vector3.Angle(enemies[0].GetComponent<Rigidbody>().velocity, player.GetComponent<Rigidbody>().velocity) > 170);
         Assert.Equal(1, Host.vibrations);
         Host.Trigger(enemies[0], edge);
-        Host.Frames(20);
         Host.Collide(enemies[1], enemies[2], Vector3.zero);
         Host.Trigger(enemies[1], edge);
         Host.Frames(20);
@@ -153,6 +173,7 @@ public class GameTests : World
     public void ARewardedVideoRevivesThePlayerAndATipSaysWhenNoneIsLoaded()
     {
         EnterBattle();
+        GameMainUI.GetInstance().fire_enemy_number = 1;
         GameObject player = Tagged("Player");
         Vector3 start = player.transform.position, offset = Camera.main.transform.position - start;
         player.transform.position = new Vector3(3, -2, 0);
@@ -166,6 +187,8 @@ public class GameTests : World
         Assert.False(GameMainUI.gcom_failedui.isShowing);
         Host.Frames(60);
         Assert.DoesNotContain(Scenes.Shown(), w => w.contentPane.name == "TipsUI");
+        Fall();
+        Assert.Equal("1", Text(GameMainUI.gcom_failedui, "txt_jiangbei"));
     }
 
     [Fact]

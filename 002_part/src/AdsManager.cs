@@ -172,10 +172,11 @@ public class AdsManager : MonoBehaviour
     }
     private void OnDorriLixInitialized()
     {
-        // With ads disabled the splash never runs, so scene 1 is not loaded from here.
+        // With ads disabled the splash never runs, so scene 1 loads as when no splash ad is ready.
         if (!DorriLixSDK.IsAdsServiceEnabled())
         {
             Debug.LogWarning("广告服务未开启");
+            StartCoroutine(OnOpenScene(0.3f));
             return;
         }
 

@@ -59,6 +59,8 @@ public class FailedUI : Window
 	/// </summary>
 	void OnFuHuo()
     {
+		// The battle goes on, so the kills credited when it failed are taken back until it ends.
+		MoneyDataChange.OnRewardChange(-GameMainUI.GetInstance().fire_enemy_number);
 		GameMainUI.GetInstance().OnPlayer();
 		CameraManage.GetInstance().isFollowPlayer = true;
 		InputManager.GetInstance().isBattle=true;
@@ -69,7 +71,7 @@ public class FailedUI : Window
 	}
 	protected override void OnShown()
 	{
-		// Runs on every showing, so rewards are added again each time the screen appears.
+		// Runs on every showing; a revive has taken back the kills credited by the last one.
 		OnNumber();
 		InputManager.GetInstance().isBattle=false;
 	}

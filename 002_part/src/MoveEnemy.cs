@@ -71,9 +71,8 @@ public class MoveEnemy : MonoBehaviour
         if (collision.collider.tag == "Player")
         {
             enemy_or_player = 1;
-            // KillAll stops every tween in the scene, not only this enemy's, so other movers
-            // restart on their next Update.
-            DOTween.KillAll();
+            // Stops only this enemy's own tweens; other enemies' tweens and delayed calls go on.
+            DOTween.Kill(transform);
             Vector3 vec = transform.position - collision.contacts[0].point;
             Direction = vec;
             vec.y = 0;
@@ -98,7 +97,7 @@ public class MoveEnemy : MonoBehaviour
         else if (collision.collider.tag == "enemy")
         {
             enemy_or_player = 0;
-            DOTween.KillAll();
+            DOTween.Kill(transform);
             Direction = transform.position - collision.contacts[0].point;
             Direction.y = 0;
             int speed = 3;
@@ -131,7 +130,7 @@ public class MoveEnemy : MonoBehaviour
     {
         // Disabling the collider keeps this trigger from firing twice for one exit.
         GetComponent<SphereCollider>().enabled = false;
-        DOTween.KillAll();
+        DOTween.Kill(transform);
         // Pushes outward from the world origin, assuming the arena is centred there.
         Direction = transform.position - Vector3.zero;
         Direction.y = 0;

@@ -11,6 +11,7 @@ public class WebCamera : MonoBehaviour
     private WebCamTexture webCamTex;
     private int lastRotationAngle;
     private bool idtrue;
+    private bool isStarting;
 
     // Start is called before the first frame update
     void Start()
@@ -21,6 +22,7 @@ public class WebCamera : MonoBehaviour
    private IEnumerator StartCamera()
    {
         idtrue = false;
+        isStarting = true;
         cameraImage=GetComponent<RawImage>();
         rectTransform=GetComponent<RectTransform>();
         // Wait for the camera permission prompt before touching any device.
@@ -40,7 +42,7 @@ public class WebCamera : MonoBehaviour
             yield return new WaitForSeconds(0.2f);
             idtrue = true;
         }
-        
+        isStarting = false;
    }
 
     // Update is called once per frame
@@ -52,9 +54,19 @@ public class WebCamera : MonoBehaviour
             idtrue = false;
                 SceneManager.LoadScene("ARCamera");
         }
-        else
+        else if (!isStarting)
         {
+            // A new attempt starts only once the last one has ended without permission.
             StartCoroutine(StartCamera());
+        }
+    }
+
+    void OnDestroy()
+    {
+        // The scene switch destroys this while the camera plays; release the device.
+        if (webCamTex != null)
+        {
+            webCamTex.Stop();
         }
     }
 }

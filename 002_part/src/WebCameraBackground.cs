@@ -63,4 +63,12 @@ public class WebCameraBackground : MonoBehaviour
     {
     }
 
+    void OnDestroy()
+    {
+        if(webCamTex!=null)
+        {
+            webCamTex.Stop();
+        }
+    }
+
 }

@@ -60,8 +60,8 @@ namespace DG.Tweening
             return tween;
         }
 
-        /// <summary>Stops every tween without completing it.</summary>
-        public static void KillAll() => s_tweens.Clear();
+        /// <summary>Stops the tweens of that target without completing them.</summary>
+        public static int Kill(object targetOrId) => s_tweens.RemoveAll(t => ReferenceEquals(t.target, targetOrId));
     }
 
     internal class DOTweenComponent : MonoBehaviour

@@ -110,7 +110,8 @@ namespace UnityEngine
     public static class Application
     {
         public static bool isEditor => Host.isEditor;
-        public static AsyncOperation RequestUserAuthorization(UserAuthorization mode) => new AsyncOperation(null);
+        /// <summary>The prompt stays open until the host grants the permission.</summary>
+        public static AsyncOperation RequestUserAuthorization(UserAuthorization mode) => new AsyncOperation(() => Host.cameraAuthorized);
         public static bool HasUserAuthorization(UserAuthorization mode) => Host.cameraAuthorized;
     }
 
@@ -207,8 +208,22 @@ namespace UnityEngine
     {
         public WebCamTexture(string deviceName, int requestedWidth, int requestedHeight, int requestedFPS) => name = deviceName;
         public static WebCamDevice[] devices => Host.cameraNames.Select(n => new WebCamDevice { name = n }).ToArray();
-        public bool isPlaying { get; private set; }
-        public void Play() => isPlaying = true;
+        bool m_playing;
+
+        /// <summary>The device counts the textures playing on it (Host.camerasPlaying).</summary>
+        public void Play()
+        {
+            if (!m_playing)
+                Host.camerasPlaying++;
+            m_playing = true;
+        }
+
+        public void Stop()
+        {
+            if (m_playing)
+                Host.camerasPlaying--;
+            m_playing = false;
+        }
         public int videoRotationAngle => Host.videoRotationAngle;
     }
 
