@@ -1,4 +1,3 @@
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -36,16 +35,7 @@ public class GameTests : World
     [Fact]
     public void BootGoesOnWhenTheServerTurnsAdsOff()
     {
-        string file = Path.Combine(System.AppContext.BaseDirectory, "config.json"), config = File.ReadAllText(file);
-        File.WriteAllText(file, config.Replace("\"ads_enabled\": 1", "\"ads_enabled\": 0"));
-        try
-        {
-            Boot();
-        }
-        finally
-        {
-            File.WriteAllText(file, config);
-        }
+        WithServerConfig(AdsOff, Boot);
         Assert.Equal("ARCamera", Scene);
     }
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Threading.Tasks;
 using DorriLix;
 using DorriLix.Internal.Ads;
@@ -49,20 +48,10 @@ public class LibraryTests : World
     [Fact]
     public void TheServerTurnsAdsOffWhileAnUnreadableOrMissingReplyLeavesThemOn()
     {
-        string file = Path.Combine(AppContext.BaseDirectory, "config.json"), config = File.ReadAllText(file);
-        try
-        {
-            File.WriteAllText(file, "not json");
-            Init();
-            Assert.True(DorriLixSDK.IsAdsServiceEnabled());
-            File.WriteAllText(file, config.Replace("\"ads_enabled\": 1", "\"ads_enabled\": 0"));
-            Init();
-            Assert.False(DorriLixSDK.IsAdsServiceEnabled());
-        }
-        finally
-        {
-            File.WriteAllText(file, config);
-        }
+        WithServerConfig(config => "not json", Init);
+        Assert.True(DorriLixSDK.IsAdsServiceEnabled());
+        WithServerConfig(AdsOff, Init);
+        Assert.False(DorriLixSDK.IsAdsServiceEnabled());
         FancyAds.activeOnServer = true;
         AdsServerConfig.s_serverUrl = "http://127.0.0.1:1/";
         AdSlots slots = Slots(AdsProvider.TTAndroid);

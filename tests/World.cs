@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Reflection;
 using DorriLix;
 using DorriLix.Internal;
@@ -32,6 +33,23 @@ public abstract class World
         FancyAds.autoLoad = FancyAds.activeOnServer = true;
         Scenes.Register();
     }
+
+    /// <summary>Runs run while the config server answers with change applied to its config.json.</summary>
+    protected static void WithServerConfig(Func<string, string> change, Action run)
+    {
+        string file = Path.Combine(AppContext.BaseDirectory, "config.json"), config = File.ReadAllText(file);
+        File.WriteAllText(file, change(config));
+        try
+        {
+            run();
+        }
+        finally
+        {
+            File.WriteAllText(file, config);
+        }
+    }
+
+    protected static string AdsOff(string config) => config.Replace("\"ads_enabled\": 1", "\"ads_enabled\": 0");
 
     protected static string Scene => SceneManager.GetActiveScene().name;
 
