@@ -94,23 +94,21 @@ namespace DorriLix
                 }
             }
 
-            string interstitialAdId = adSlots.InterstitialAdId;
-            if (!string.IsNullOrEmpty(interstitialAdId))
-                s_interstitialAd = new InterstitialAd(s_nativeAds, interstitialAdId);
+            string adId = adSlots.InterstitialAdId;
+            if (!string.IsNullOrEmpty(adId))
+                s_interstitialAd = new InterstitialAd(s_nativeAds, adId);
 
-            // The local variable is reused for every single-slot id, not only the interstitial
-            // one.
-            interstitialAdId = adSlots.FullscreenVideoAdId;
-            if (!string.IsNullOrEmpty(interstitialAdId))
-                s_fullscreenVideoAd = new FullscreenVideoAd(s_nativeAds, interstitialAdId);
+            adId = adSlots.FullscreenVideoAdId;
+            if (!string.IsNullOrEmpty(adId))
+                s_fullscreenVideoAd = new FullscreenVideoAd(s_nativeAds, adId);
 
-            interstitialAdId = adSlots.BannerAdId;
-            if (!string.IsNullOrEmpty(interstitialAdId))
-                s_bannerAd = new BannerAd(s_nativeAds, interstitialAdId);
+            adId = adSlots.BannerAdId;
+            if (!string.IsNullOrEmpty(adId))
+                s_bannerAd = new BannerAd(s_nativeAds, adId);
 
-            interstitialAdId = adSlots.SplashAdId;
-            if (!string.IsNullOrEmpty(interstitialAdId))
-                s_splashAd = new SplashAd(s_nativeAds, interstitialAdId, adSlots.DontDisplaySplashOnFirstLaunch);
+            adId = adSlots.SplashAdId;
+            if (!string.IsNullOrEmpty(adId))
+                s_splashAd = new SplashAd(s_nativeAds, adId, adSlots.DontDisplaySplashOnFirstLaunch);
 
             // Only when the slots ask for it and AdsServerConfig says a check is due does the
             // callback wait for the server reply.
