@@ -23,9 +23,9 @@ public class InitData : MonoBehaviour
             // this check.
             if (textAsset.text != null)
             {
-                JsonConfigs myclass = JsonConvert.DeserializeObject<JsonConfigs>(textAsset.text);
+                JsonConfigs configs = JsonConvert.DeserializeObject<JsonConfigs>(textAsset.text);
 
-                foreach (NameBase nameBase in myclass.NameBase)
+                foreach (NameBase nameBase in configs.NameBase)
                 {
                     // Add throws on a duplicate ID in the JSON.
                     cfg_nameBase_list.Add(nameBase.ID, nameBase);
@@ -39,9 +39,9 @@ public class InitData : MonoBehaviour
             TextAsset textAsset = Resources.Load("DataConfigs/TuoLuoBase", typeof(TextAsset)) as TextAsset;
             if (textAsset.text != null)
             {
-                JsonConfigs myclass = JsonConvert.DeserializeObject<JsonConfigs>(textAsset.text);
+                JsonConfigs configs = JsonConvert.DeserializeObject<JsonConfigs>(textAsset.text);
 
-                foreach (TuoLuoBase tuoluoBase in myclass.TuoLuoBase)
+                foreach (TuoLuoBase tuoluoBase in configs.TuoLuoBase)
                 {
                     cfg_tuoluobase_list.Add(tuoluoBase.ID, tuoluoBase);
                     // Each top starts with a saved value of 0 under "TuoLuoData" plus its ID.
@@ -59,9 +59,9 @@ public class InitData : MonoBehaviour
             TextAsset textAsset = Resources.Load("DataConfigs/SceneBase", typeof(TextAsset)) as TextAsset;
             if (textAsset.text != null)
             {
-                JsonConfigs myclass = JsonConvert.DeserializeObject<JsonConfigs>(textAsset.text);
+                JsonConfigs configs = JsonConvert.DeserializeObject<JsonConfigs>(textAsset.text);
 
-                foreach (SceneBase sceneBase in myclass.SceneBase)
+                foreach (SceneBase sceneBase in configs.SceneBase)
                 {
                     cfg_scenebase_list.Add(sceneBase.ID, sceneBase);
                     // Each scene key is "SceneSelect" plus its ID, e.g. "SceneSelect2", separate
@@ -76,9 +76,9 @@ public class InitData : MonoBehaviour
         }
 
         // Existing values are never overwritten; only missing keys receive a default.
-        if (!PlayerPrefs.HasKey("TuoLuoSelect"))
+        if (!PlayerPrefs.HasKey(DataInfos.TuoLuoSelect))
         {
-            PlayerPrefs.SetInt("TuoLuoSelect", 1);
+            PlayerPrefs.SetInt(DataInfos.TuoLuoSelect, 1);
         }
         if (!PlayerPrefs.HasKey(DataInfos.SceneSelect))
         {
