@@ -10,7 +10,7 @@ public class WebCamera : MonoBehaviour
     private RectTransform rectTransform;
     private WebCamTexture webCamTex;
     private int lastRotationAngle;
-    private bool idtrue;
+    private bool isReady;
     private bool isStarting;
 
     // Start is called before the first frame update
@@ -21,7 +21,7 @@ public class WebCamera : MonoBehaviour
 
    private IEnumerator StartCamera()
    {
-        idtrue = false;
+        isReady = false;
         isStarting = true;
         cameraImage=GetComponent<RawImage>();
         rectTransform=GetComponent<RectTransform>();
@@ -40,7 +40,7 @@ public class WebCamera : MonoBehaviour
             // The scene switch still happens when no device exists; the short delay lets a started
             // camera begin before leaving.
             yield return new WaitForSeconds(0.2f);
-            idtrue = true;
+            isReady = true;
         }
         isStarting = false;
    }
@@ -48,10 +48,10 @@ public class WebCamera : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (idtrue)
+        if (isReady)
         {
             // Clear the flag so the scene load is requested once.
-            idtrue = false;
+            isReady = false;
                 SceneManager.LoadScene("ARCamera");
         }
         else if (!isStarting)
